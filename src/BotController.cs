@@ -380,7 +380,7 @@ public class BotController : Bot
 	void Update ()
 	{
 		// Nothing runs, not even the corpse timer, while the game is not in the playing state.
-		if(gm.gameState != GameState.PLAYING)
+		if(gm.gameState != GameManager.GameState.Play)
 			return;
 		
 		// Once dead, the bot only counts down and is then destroyed; the reward branch below
@@ -678,6 +678,9 @@ public class BotController : Bot
 			}
 			else if(botType == 11)
 			{//loshad
+				
+				if(plc.task_aux.correct_zone){plc.currentHorse++;}
+				
 				gm.playerInfo.XP += 50;	
 				gm.playerInfo.xpCurrency += 50;
 	
@@ -686,6 +689,9 @@ public class BotController : Bot
 			}
 			else if(botType == 2)
 			{//rabbit
+				
+				if(plc.task_aux.correct_zone){plc.currentRabbits++;}
+				
 				gm.playerInfo.XP += 10;	
 				gm.playerInfo.xpCurrency += 10;
 	
