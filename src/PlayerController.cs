@@ -501,7 +501,7 @@ public class PlayerController : MonoBehaviour
 
 			else if (gm.playerInfo.LevelCurrent == 2 && currentEat >= 3)
 				WINWIN();
-			else if (gm.playerInfo.LevelCurrent == 3 && currentEat >= 1)
+			else if (gm.playerInfo.LevelCurrent == 3 && currentRabbits >= 1)
 				WINWIN();
 			else if (gm.playerInfo.LevelCurrent == 4 && currentEat >= 3)
 				WINWIN();

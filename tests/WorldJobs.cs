@@ -64,10 +64,13 @@ public class WorldJobs : Play
 		Frames(2);
 		Assert.Equal(1, pc.currentHorse);
 		Assert.Equal("Completed 1/2", pc.TEXTINFO.text);
-		StartGame(7);
-		for (int i = 0; i < 3; i++) Spawn("BotRabbit", 10 + 5 * i, 10).Health = 0;
-		Frames(2);
-		Assert.Equal(GameManager.GameState.Win, gm.gameState);
+		foreach (int level in new[] { 3, 7 })
+		{
+			StartGame(level);
+			for (int i = 0; i < level / 2; i++) Spawn("BotRabbit", 10 + 5 * i, 10).Health = 0;
+			Frames(2);
+			Assert.Equal(GameManager.GameState.Win, gm.gameState);
+		}
 	}
 
 	[Fact]
