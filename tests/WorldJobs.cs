@@ -27,9 +27,11 @@ public class WorldJobs : Play
 		Assert.True(Find("FadeRed").GetComponent<Image>().color.a > 0);
 		BotController rabbit = Spawn("BotRabbit", 5, 5);
 		rabbit.Health -= 1;
+		Frames(2);
+		Vector3 before = rabbit.transform.position;
 		Frames(1);
 		Assert.False(rabbit.agressive);
-		Assert.Equal(1, rabbit.state);
+		Assert.Equal(0.08f, Vector3.Distance(before, rabbit.transform.position), 3);
 	}
 
 	[Fact]
