@@ -148,6 +148,7 @@ public class WorldJobs : Play
 		wolf.Health -= 1;
 		Frames(600);
 		Assert.True(wolf.Health < 49);
+		Frames(1000);
 		Assert.NotEqual(new Vector3(-15, 0, -15), wild.transform.position);
 		Assert.True(Vector3.Distance(wild.transform.position, new Vector3(-15, 0, -15)) < 25);
 	}

@@ -37,17 +37,14 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public List<string> triggers = new List<string>();
+        Dictionary<string, bool> bools = new Dictionary<string, bool>();
         /// <summary>Animation events set by the host: a trigger whose clip calls a method on this object.</summary>
         public Dictionary<string, string> events = new Dictionary<string, string>();
 
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 
         public void SetTrigger(string name)
         {
-            triggers.Add(name);
             if (events.TryGetValue(name, out string method)) Host.SendAll(gameObject, method);
         }
     }
