@@ -345,8 +345,9 @@ public static class Scenes
 		Animal("BotWolf", bots, -15, 15);
 
 		GameObject spawns = new GameObject("_Spawns");
-		spawns.AddComponent<SpawnBotInit>().dist = 10000;
-		spawns.GetComponent<SpawnBotInit>().step = 2;
+		SpawnBotInit spawner = spawns.AddComponent<SpawnBotInit>();
+		spawner.dist = 10000;
+		spawner.step = 2;
 		foreach (Vector3 p in new[] { new Vector3(0, 0, 40), new Vector3(40, 0, 0), new Vector3(0, 0, -45), new Vector3(-45, 0, 0), new Vector3(35, 0, 35) })
 		{
 			GameObject s = Obj("SpawnBot", spawns, p.x, p.y, p.z);

@@ -68,13 +68,13 @@ namespace UnityEngine
             Time.frameCount++;
             Time.unscaledTime += Time.fixedDeltaTime;
             Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
-            foreach (MonoBehaviour m in Behaviours().Where(m => !m.started)) { m.started = true; Send(m, "Start"); }
+            foreach (MonoBehaviour m in Behaviours().Where(m => !m.started)) { m.started = true; Call(m, "Start"); }
             if (Time.timeScale > 0f)
             {
-                foreach (MonoBehaviour m in Behaviours().Where(m => m.started)) Send(m, "FixedUpdate");
+                foreach (MonoBehaviour m in Behaviours().Where(m => m.started)) Call(m, "FixedUpdate");
                 Physics();
             }
-            foreach (MonoBehaviour m in Behaviours().Where(m => m.started)) Send(m, "Update");
+            foreach (MonoBehaviour m in Behaviours().Where(m => m.started)) Call(m, "Update");
             foreach (Routine r in routines.ToList())
             {
                 if (r.owner.destroyed) { routines.Remove(r); continue; }
@@ -111,8 +111,8 @@ namespace UnityEngine
             {
                 bool fresh = !m.awoken;
                 m.awoken = true;
-                if (fresh) Send(m, "Awake");
-                if ((fresh || !onlyNew) && m.enabled && go.activeInHierarchy) Send(m, "OnEnable");
+                if (fresh) Call(m, "Awake");
+                if ((fresh || !onlyNew) && m.enabled && go.activeInHierarchy) Call(m, "OnEnable");
             }
             foreach (Transform c in go.transform.children.ToList()) Activate(c.gameObject, onlyNew);
         }
@@ -147,12 +147,16 @@ namespace UnityEngine
             o.destroyed = true;
         }
 
-        static MethodInfo Find(Type t, string name, int args)
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
+        /// <summary>The script's own method of that name, private ones too; looked up once a type.</summary>
+        static MethodInfo Find(Type type, string name, int args)
         {
-            for (; t != null && t != typeof(object); t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && m.GetParameters().Length == args) return m;
-            return null;
+            if (methods.TryGetValue((type, name, args), out MethodInfo found)) return found;
+            for (Type t = type; found == null && t != null && t != typeof(object); t = t.BaseType)
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args);
+            return methods[(type, name, args)] = found;
         }
 
         internal static object Call(MonoBehaviour m, string name, params object[] args)
@@ -167,8 +171,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        static void Send(MonoBehaviour m, string name) { Call(m, name); }
 
         /// <summary>Sends a message to every script on the object, as SendMessage does.</summary>
         internal static void SendAll(GameObject go, string name, params object[] args)
@@ -203,13 +205,14 @@ namespace UnityEngine
         static void Physics()
         {
             List<Collider> cols = Live().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+            List<Vector3> at = cols.Select(c => c.transform.position).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider a = cols[i], b = cols[j];
                     float r = a.radius + b.radius;
-                    if (a.gameObject == b.gameObject || (a.transform.position - b.transform.position).sqrMagnitude >= r * r) continue;
+                    if (a.gameObject == b.gameObject || (at[i] - at[j]).sqrMagnitude >= r * r) continue;
                     now.Add((a, b));
                     bool trigger = a.isTrigger || b.isTrigger, fresh = !touching.Contains((a, b));
                     if (trigger)
