@@ -736,6 +736,7 @@ public class BotController : Bot
 		
 		if(col.gameObject.name.Contains("BLOCK") || col.gameObject.tag == "water")
 		{
+			tq = transform.rotation;
 			transform.rotation = Quaternion.Euler(0, tq.eulerAngles.y + 180f, 0);
 		}
 

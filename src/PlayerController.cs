@@ -581,10 +581,10 @@ public class PlayerController : MonoBehaviour
 		// nonzero or the division throws.
 		if (healthCurrent * 100 / healthMax <= 25)
 		{
+			inHp.SetBool("LOW", hpCheck > healthCurrent);
+
 			if (hpCheck > healthCurrent)
 				hpCheck = healthCurrent;
-
-			inHp.SetBool("LOW", hpCheck > healthCurrent);
 		}
 		else hpCheck = healthCurrent;
 

@@ -62,8 +62,8 @@ public class Wizard : Bot {
         }
         set{
             hp = value;
-            // Any assignment at or below zero triggers Die.
-            if (hp <= 0) Die();
+            // An assignment at or below zero triggers Die once; a dead wizard does not die again.
+            if (hp <= 0 && !Dead) Die();
         }
     }
 
