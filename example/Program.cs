@@ -66,7 +66,7 @@ static void Show()
 	Console.WriteLine("scene game, state " + gm.gameState + ", level " + p.LevelCurrent + ", " + (p.GameMode == 0 ? "campaign" : "survival"));
 	Console.WriteLine("mission: " + pc.TEXTMISS.text + (pc.TEXTINFO.enabled ? " | " + pc.TEXTINFO.text : ""));
 	Console.WriteLine("health " + pc.healthCurrent + "/" + pc.healthMax + ", energy " + pc.energyCurrent + "/" + pc.energyMax
-		+ ", food " + pc.foodCurrent + "/" + pc.foodMax + ", water " + pc.waterCurrent + "/" + pc.waterMax);
+		+ ", food " + pc.foodCurrent + "/" + pc.foodMax + ", water " + pc.waterCurrent + "/" + pc.waterMax + (pc.inHp.GetBool("LOW") ? ", low health warning" : ""));
 	Console.WriteLine("xp " + p.XP + "/" + (200 + p.PLEVEL * 200) + ", player level " + p.PLEVEL + ", gold " + p.xpCurrency
 		+ ", allies " + p.allyAmount + ", children " + p.childAmount);
 	Transform t = pc.player.transform;

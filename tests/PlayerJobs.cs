@@ -172,6 +172,10 @@ public class PlayerJobs : Play
 		Assert.Equal(70, pc.foodCurrent);
 		Assert.Equal(20, gm.playerInfo.XP);
 		Assert.True(egg == null);
+		Click("Eat");
+		Assert.Equal(20, gm.playerInfo.XP);
+		Assert.Equal(1, Host.errors);
+		Host.errors = 0;
 		Face(Find("WheatFieldFOOD"));
 		Click("Eat");
 		Assert.Equal(90, pc.foodCurrent);

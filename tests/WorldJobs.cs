@@ -80,10 +80,13 @@ public class WorldJobs : Play
 	{
 		StartGame(0, 1);
 		BotController far = Spawn("BotBear", 121, 0), fenced = Spawn("BotStag", 30, 3), doomed = Spawn("BotBoar", 0, -28);
+		BotController rocked = Spawn("BotStag", -30, 2);
+		rocked.transform.rotation = Quaternion.Euler(0, 90, 0);
 		fenced.Health -= 5;
 		Frames(1);
 		Assert.True(far == null);
 		Assert.Equal(180, Mathf.RoundToInt(fenced.transform.eulerAngles.y));
+		Assert.Equal(270, Mathf.RoundToInt(rocked.transform.eulerAngles.y));
 		Assert.Equal(fenced.healthMax, fenced.healthCurrent);
 		Frames(149);
 		Assert.True(doomed != null);
@@ -123,6 +126,7 @@ public class WorldJobs : Play
 		Assert.True(Vector3.Distance(w.transform.position, pc.player.transform.position) < 3);
 		Assert.True(pc.healthCurrent <= 93);
 		w.Health = 0;
+		w.Health -= 5;
 		Assert.Equal(1, pc.currentHunter);
 		Frames(255);
 		Assert.False(w.gameObject.activeSelf);

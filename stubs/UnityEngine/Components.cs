@@ -42,6 +42,7 @@ namespace UnityEngine
         public Dictionary<string, string> events = new Dictionary<string, string>();
 
         public void SetBool(string name, bool value) { bools[name] = value; }
+        public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
 
         public void SetTrigger(string name)
         {

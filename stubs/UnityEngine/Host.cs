@@ -166,10 +166,15 @@ namespace UnityEngine
             try { return mi.Invoke(m, args); }
             catch (TargetInvocationException e)
             {
-                errors++;
-                Console.WriteLine(e.InnerException);
+                Report(e.InnerException);
                 return null;
             }
+        }
+
+        internal static void Report(Exception e)
+        {
+            errors++;
+            Console.WriteLine(e);
         }
 
         /// <summary>Sends a message to every script on the object, as SendMessage does.</summary>
@@ -192,8 +197,7 @@ namespace UnityEngine
             try { more = r.body.MoveNext(); }
             catch (Exception e)
             {
-                errors++;
-                Console.WriteLine(e);
+                Report(e);
                 more = false;
             }
             if (!more) { routines.Remove(r); return; }

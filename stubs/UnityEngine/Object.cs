@@ -13,7 +13,10 @@ namespace UnityEngine
         string objectName;
         internal bool destroyed;
 
-        public virtual string name { get { return objectName; } set { objectName = value; } }
+        /// <summary>As in Unity, a script that reads a destroyed object's name gets an error.</summary>
+        public virtual string name { get { Missing(); return objectName; } set { objectName = value; } }
+
+        internal void Missing() { if (destroyed) throw new InvalidOperationException("Missing reference: the " + GetType().Name + " has been destroyed."); }
 
         static bool Gone(Object o) { return o is null || o.destroyed; }
 
@@ -146,7 +149,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public override string name { get { Missing(); return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public bool CompareTag(string t) { return gameObject.tag == t; }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }

@@ -33,8 +33,14 @@ namespace UnityEngine.UI
             readonly List<Action> listeners = new List<Action>();
             public void AddListener(Action call) { listeners.Add(call); }
             public void RemoveListener(Action call) { listeners.Remove(call); }
-            /// <summary>Runs over a copy, so a listener may remove itself.</summary>
-            public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+            /// <summary>Runs over a copy, so a listener may remove itself; a listener's exception is reported
+            /// and the others still run.</summary>
+            public void Invoke()
+            {
+                foreach (Action a in listeners.ToArray())
+                    try { a(); }
+                    catch (Exception e) { Host.Report(e); }
+            }
         }
     }
 }
