@@ -230,7 +230,7 @@ public static class Scenes
 		canvas.AddComponent<Resizer>().btn = new[] { attack, jump, run, pc.btnFood };
 		GameObject pauseScreen = UI("PauseScreen", canvas, false);
 		gm.screenPause = pauseScreen;
-		Btn("Pause", hud, () => { gm.ChangeState("Pause"); pauseScreen.SetActive(true); });
+		Btn("Pause", hud, () => { gm.ChangeState("Pause"); hud.SetActive(false); pauseScreen.SetActive(true); });
 		Radar radar = UI("Radar", hud).AddComponent<Radar>();
 		radar.gr = new GameObject[12];
 		for (int i = 0; i < radar.gr.Length; i++)
@@ -285,7 +285,7 @@ public static class Scenes
 		showHide.btn2 = UI("Backdrop", canvas, false);
 
 		// Pause, win and lose screens.
-		Btn("Resume", pauseScreen, () => { pauseScreen.SetActive(false); gm.ChangeState("Play"); });
+		Btn("Resume", pauseScreen, () => { pauseScreen.SetActive(false); hud.SetActive(true); gm.ChangeState("Play"); });
 		Btn("PauseMenu", pauseScreen, () => gm.LoadMenu(0));
 		gm.gameURL = "market://details?id=" + Application.bundleIdentifier;
 		Btn("MoreGames", pauseScreen, () => gm.OpenGameURL(gm.gameURL));
