@@ -430,11 +430,11 @@ public class BotController : Bot
 			else transform.position -= transform.forward * runSpeed * 3 * Time.deltaTime;
 		}
 		
-		// Every 12th frame a value from 1 to 79 is drawn, since the int Range excludes its upper
-		// bound; only 1 and 2 change state, about 2 in 79 draws.
+		// Every 12th frame a value from 0 to 79 is drawn, since the int Range excludes its upper
+		// bound; only 0, 1 and 2 change state, about 3 in 80 draws.
 		if(Time.frameCount % 12 == 0)
 		{
-			tmp_s = Random.Range(1,80);
+			tmp_s = Random.Range(0,80);
 			
 			if(tmp_s == 0)
 			{

@@ -178,12 +178,12 @@ public class GameManager : MonoBehaviour
 
 	/// <summary>
 	/// Pays 100 per finished level: LevelCurrent 3 gives 300 to both currency and XP. Survival's
-	/// level 0 pays nothing.
+	/// level 0 pays nothing. LevelEnded keeps the furthest level finished, so a replay locks nothing.
 	/// </summary>
 	public void Win()
 	{
-		playerInfo.LevelEnded = playerInfo.LevelCurrent;
-        int gold = playerInfo.LevelEnded * 100;
+		playerInfo.LevelEnded = Math.Max(playerInfo.LevelEnded, playerInfo.LevelCurrent);
+        int gold = playerInfo.LevelCurrent * 100;
 		win_gold.text = gold.ToString ();
 		playerInfo.xpCurrency += gold;
         playerInfo.XP += gold;

@@ -341,6 +341,7 @@ public class PlayerController : MonoBehaviour
 	public void PlayerFood()
 	{
 		animstate = 3;
+		eatf = eattimer;
 		// The quest counts an item only inside the mission zone and when its name holds the
 		// level's special name. Gains above the maxima are cut back in the next Update.
 		if (PTC.coltag == "Animal" || PTC.coltag == "food")

@@ -50,7 +50,6 @@ public class SpawnBot : MonoBehaviour{
     }
 
 	public void CreateBot (string botName, float h){
-        h = 0.1f;
         d = (transform.position-pl.position).sqrMagnitude;
 
 		if (d < dhi && d>dlow){

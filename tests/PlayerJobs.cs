@@ -307,6 +307,7 @@ public class PlayerJobs : Play
 		StartGame(0, 1);
 		gm.Win();
 		Assert.Equal("0", gm.win_gold.text);
+		Assert.Equal(15, PlayerPrefs.GetInt("LevelEnded"));
 	}
 
 	[Fact]

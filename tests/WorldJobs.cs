@@ -230,7 +230,7 @@ public class WorldJobs : Play
 	{
 		StartGame(0, 1);
 		Assert.True(Host.ContextMenu("HORSE_PLS"));
-		Assert.Equal(new Vector3(0, 0.1f, 40), GameObject.Find("BotHorse").transform.position);
+		Assert.Equal(new Vector3(0, 0.4f, 40), GameObject.Find("BotHorse").transform.position);
 		Assert.True(Host.ContextMenu("TestBreed"));
 		Assert.Equal(new Vector3(6, 0, -3), pc.player.transform.position);
 		Assert.Equal(35, gm.playerInfo.PLEVEL);
