@@ -233,6 +233,9 @@ public class PlayerJobs : Play
 		Frames(202);
 		Assert.Equal(98, pc.healthCurrent);
 		Assert.True(Find("FadeRed").GetComponent<Image>().color.a > 0.3f);
+		pc.healthCurrent = 20;
+		Frames(1);
+		Assert.True(pc.inHp.GetBool("LOW"));
 		pc.player.transform.position = new Vector3(5, 0, 5);
 		pc.healthCurrent = 0;
 		Frames(70);
