@@ -610,7 +610,7 @@ public class BotController : Bot
 				name = name + "FOOD";
 			}
 			
-			if(botType == 7)
+			if(botType == FOX)
 			{//fox
 				
 				// Task counters rise only while the player stands in the task zone; XP is given
@@ -625,7 +625,7 @@ public class BotController : Bot
 				
 				plc.SoundPlay("big_animal_dei");				
 			}
-			else if(botType == 8)
+			else if(botType == BOAR)
 			{//pig
 				
 				if(plc.task_aux.correct_zone){plc.currentHogs++;}
@@ -638,7 +638,7 @@ public class BotController : Bot
 				
 				plc.SoundPlay("pig_hit");
 			}
-			else if(botType == 4)
+			else if(botType == STAG)
 			{//stag
 				
 				if(plc.task_aux.correct_zone){plc.currentStag++;}
@@ -651,7 +651,7 @@ public class BotController : Bot
 				
 				plc.SoundPlay("big_animal_dei");	
 			}
-			else if(botType == 9)
+			else if(botType == WOLF)
 			{//wolf
 				
 				if(plc.task_aux.correct_zone){plc.currentWofs++;}
@@ -664,7 +664,7 @@ public class BotController : Bot
 				
 				plc.SoundPlay("big_animal_dei");	
 			}
-			else if(botType == 10)
+			else if(botType == BEAR)
 			{//medved
 				
 				if(plc.task_aux.correct_zone){plc.currentBear++;}
@@ -676,7 +676,7 @@ public class BotController : Bot
 				anim.Play("4LegsDeath");
 				plc.SoundPlay("big_animal_dei");				
 			}
-			else if(botType == 11)
+			else if(botType == HORSE)
 			{//loshad
 				
 				if(plc.task_aux.correct_zone){plc.currentHorse++;}
@@ -687,7 +687,7 @@ public class BotController : Bot
 				Sounder.Instance.Play("get_goins");
 				anim.Play("Death");
 			}
-			else if(botType == 2)
+			else if(botType == RABBIT)
 			{//rabbit
 				
 				if(plc.task_aux.correct_zone){plc.currentRabbits++;}
@@ -700,7 +700,7 @@ public class BotController : Bot
 				
 				plc.SoundPlay("smal_animal_die");
 			}
-			else if(botType == 12)
+			else if(botType == CHIKEN)
 			{//chik
 				gm.playerInfo.XP += 10;	
 				gm.playerInfo.xpCurrency += 10;
@@ -708,7 +708,7 @@ public class BotController : Bot
 				Sounder.Instance.Play("get_goins");
 				anim.Play("death");
 			}
-			else if(botType == 13)
+			else if(botType == MOUSE)
 			{//mouse
 				gm.playerInfo.XP += 10;	
 				gm.playerInfo.xpCurrency += 10;
