@@ -626,9 +626,9 @@ public class PlayerController : MonoBehaviour
 		if (waterCurrent > waterMax)
 			waterCurrent = waterMax;
 
-		// Stats, animation and missions advance only in gameState 0. FixedUpdate gates movement
+		// Stats, animation and missions advance only in the Play state. FixedUpdate gates movement
 		// the same way.
-		if (gm.gameState == 0)
+		if (gm.gameState == GameManager.GameState.Play)
 		{
 			UpdateStats();
 			AnimUpdate();
@@ -1015,7 +1015,7 @@ public class PlayerController : MonoBehaviour
 	public void FixedUpdate()
 	{
 
-		if (gm.gameState == 0)
+		if (gm.gameState == GameManager.GameState.Play)
 		{
 			UpdateMovement();
 
