@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour
 		CurrencyText.text = playerInfo.xpCurrency.ToString ();
 		// The XP needed grows by 200 per level: at PLEVEL 1 the bar fills at 400, so 100 XP shows
 		// a quarter.
-		xpBar.fillAmount = (float)playerInfo.XP / (float)(200+playerInfo.PLEVEL*200);
+		xpBar.fillAmount = (float)playerInfo.XP / (200+playerInfo.PLEVEL*200);
 	}
 
 

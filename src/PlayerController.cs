@@ -609,10 +609,10 @@ public class PlayerController : MonoBehaviour
 		}
 
 		// Bars are set before the caps below. Image.fillAmount itself stays within 0–1.
-		barHealth.fillAmount = (float)healthCurrent / (float)healthMax;
-		barEnergy.fillAmount = (float)energyCurrent / (float)energyMax;
-		barFood.fillAmount = (float)foodCurrent / (float)foodMax;
-		barWater.fillAmount = (float)waterCurrent / (float)waterMax;
+		barHealth.fillAmount = (float)healthCurrent / healthMax;
+		barEnergy.fillAmount = (float)energyCurrent / energyMax;
+		barFood.fillAmount = (float)foodCurrent / foodMax;
+		barWater.fillAmount = (float)waterCurrent / waterMax;
 
 		if (healthCurrent > healthMax)
 			healthCurrent = healthMax;
@@ -931,7 +931,7 @@ public class PlayerController : MonoBehaviour
 	{
 
 		//скорость зависимая от запаса энергии(плавно)
-		runSpeed = Mathf.Clamp(maxspeed * ((float)energyCurrent / (float)energyMax), 2f, 20f);
+		runSpeed = Mathf.Clamp(maxspeed * ((float)energyCurrent / energyMax), 2f, 20f);
 
 
 		if (gm.JoyPos.x < 0f)

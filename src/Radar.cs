@@ -19,7 +19,7 @@ public class Radar : MonoBehaviour
 
 	void Update()
 	{
-		a = pltr.transform.rotation.eulerAngles.y;
+		a = pltr.rotation.eulerAngles.y;
 		transform.rotation = Quaternion.Euler(0f,0f,a);
 
 		for (int i=0;i<gr.Length;i++)

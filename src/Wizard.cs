@@ -195,11 +195,11 @@ public class Wizard : Bot {
 
     private bool PlayerIsNear(float radius)
     {
-        return Vector3.Distance(transform.position, PlayerController.Instance.player.transform.position) < radius ? true : false;
+        return Vector3.Distance(transform.position, PlayerController.Instance.player.transform.position) < radius;
     }
 
     private bool CanAttackPlayer() {
-        return Vector3.Distance(transform.position, PlayerController.Instance.player.transform.position) < this.attackRadius ? true : false;
+        return Vector3.Distance(transform.position, PlayerController.Instance.player.transform.position) < this.attackRadius;
     }
 
 	public void Attack () {
