@@ -44,7 +44,7 @@ public class BotController : Bot
 	float runSpeed;
 	float turnSpeed;
 	
-	bool isded;
+	bool isDead;
 	
 	public Animation anim;
 	
@@ -57,8 +57,8 @@ public class BotController : Bot
 	
 	bool fly; 
 	
-	private float ddd;
-	private float dddxy;
+	private float sqrDistToPlayer;
+	private float sqrDistToPlayerFlat;
 	
 	public bool iNeed;
 	
@@ -66,10 +66,10 @@ public class BotController : Bot
 	private Transform trThis;
 	
 	private PlayerController plc;
-	private int tmp_s;
+	private int rnd;
 	
 	private float timeAttack;
-	private float dedtimer;
+	private float deadTimer;
 
 	public override float Health { get { return healthCurrent; } set { healthCurrent = value; } }
 	public override float HealthMax { get { return healthMax; } set { healthMax = value; } }
@@ -82,7 +82,7 @@ public class BotController : Bot
 		trThis = transform;
 		plc = GameObject.Find("GameManager").GetComponent<PlayerController>();
 		
-		dedtimer = DEADTIMER;
+		deadTimer = DEADTIMER;
 
 		healthCurrent = healthMax;
 		
@@ -385,11 +385,11 @@ public class BotController : Bot
 		
 		// Once dead, the bot only counts down and is then destroyed; the reward branch below
 		// cannot run a second time.
-		if(isded)
+		if(isDead)
 		{
-			dedtimer -= Time.deltaTime;
+			deadTimer -= Time.deltaTime;
 			
-			if(dedtimer < 0)
+			if(deadTimer < 0)
 			{
 				Destroy(gameObject);
 			}
@@ -434,17 +434,17 @@ public class BotController : Bot
 		// bound; only 0, 1 and 2 change state, about 3 in 80 draws.
 		if(Time.frameCount % 12 == 0)
 		{
-			tmp_s = Random.Range(0,80);
+			rnd = Random.Range(0,80);
 			
-			if(tmp_s == 0)
+			if(rnd == 0)
 			{
 				ChangeState(AIDLE);
 			}
-			else if(tmp_s == 1)
+			else if(rnd == 1)
 			{
 				ChangeState(ARUN);
 			}
-			else if(tmp_s == 2)
+			else if(rnd == 2)
 			{
 				ChangeState(AWALK);
 			}
@@ -454,19 +454,19 @@ public class BotController : Bot
 		{	
 		if(gameObject.CompareTag("Animal"))
 		{
-			ddd = (trThis.position - trPlayer.position).sqrMagnitude;
+			sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
 			
 			
 			// The despawn check ignores height; DISTTODESTROYSQR is 120 squared, so an animal more
 			// than 120 units away on the ground plane is removed unless iNeed is set.
-			dddxy = (new Vector3(trThis.position.x,0,trThis.position.z) - new Vector3(trPlayer.position.x,0,trPlayer.position.z)).sqrMagnitude;
+			sqrDistToPlayerFlat = (new Vector3(trThis.position.x,0,trThis.position.z) - new Vector3(trPlayer.position.x,0,trPlayer.position.z)).sqrMagnitude;
 			
-			if(dddxy > DISTTODESTROYSQR && !iNeed)
+			if(sqrDistToPlayerFlat > DISTTODESTROYSQR && !iNeed)
 			{
 				Destroy(gameObject);//destroy
 			}
 			
-			if(ddd < distToFollow)
+			if(sqrDistToPlayer < distToFollow)
 			{
 				// The chase starts only when the animal is aggressive and within 1.6 units of the
 				// player's height.
@@ -485,7 +485,7 @@ public class BotController : Bot
 				
 				// distToAttack is already squared, so the attack animation starts at 0.75 of the
 				// squared range, about 0.87 of the real distance.
-				if(ddd < distToAttack * 0.75f)
+				if(sqrDistToPlayer < distToAttack * 0.75f)
 				{
 					ChangeState(AATTACK);
 				}			
@@ -494,9 +494,9 @@ public class BotController : Bot
 				// position rather than the body.
 				if(timeAttack <= 0.0f)
 				{				
-					tmp_s = 0;
+					rnd = 0;
 					
-					if(tmp_s == 0)
+					if(rnd == 0)
 					{
 						if((head.transform.position - trPlayer.position).sqrMagnitude < distToAttack)
 						{
@@ -543,9 +543,9 @@ public class BotController : Bot
 							ChangeState(AATTACK);
 						}
 					}
-					else if(tmp_s == 1)
+					else if(rnd == 1)
 					{
-						if(ddd < distToAttack * 2f)
+						if(sqrDistToPlayer < distToAttack * 2f)
 						{							
 							ChangeState(AWALK);	
 
@@ -553,7 +553,7 @@ public class BotController : Bot
 					}
 					
 					// Beyond twice the squared attack range the animal runs after the player.
-					if(ddd > distToAttack * 2f)
+					if(sqrDistToPlayer > distToAttack * 2f)
 					{
 						ChangeState(ARUN);			
 					}
@@ -565,7 +565,7 @@ public class BotController : Bot
 					timeAttack -= Time.deltaTime;
 				}
 				
-					if(ddd < distToAttack * 0.75f)
+					if(sqrDistToPlayer < distToAttack * 0.75f)
 					{					
 						// Close in, the animal slows to a quarter of its speed so it stays in
 						// attack range instead of running through the player.
@@ -588,11 +588,11 @@ public class BotController : Bot
 			}
 			else if(gameObject.CompareTag("food"))
 			{
-				ddd = (trThis.position - trPlayer.position).sqrMagnitude;
+				sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
 				
 				// Food objects use a fixed squared distance, 9000, about 95 units, measured in 3D
 				// rather than on the ground plane.
-				if(ddd > 9000f && !iNeed)
+				if(sqrDistToPlayer > 9000f && !iNeed)
 				{
 					Destroy(gameObject);//destroy
 				}
@@ -603,7 +603,7 @@ public class BotController : Bot
 		else
 		{			
 			// Set first so later frames take only the corpse timer branch and XP is granted once.
-			isded = true;
+			isDead = true;
 			
 			if(food)
 			{
@@ -742,10 +742,10 @@ public class BotController : Bot
 
 		if(col.gameObject.CompareTag("DeadForAnimal"))
 		{
-			isded = true;
+			isDead = true;
 			// This kind of death skips the health branch, so it gives no XP and the body is
 			// removed after 3 seconds instead of 8.
-			dedtimer = 3f;
+			deadTimer = 3f;
 		}
 	}
 }

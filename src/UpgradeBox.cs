@@ -51,7 +51,7 @@ public class UpgradeBox : MonoBehaviour {
 			// Level over 10 gives the slider fill. Level 10 gives exactly 1, which hides the buy
 			// button.
 			float percent = this.GetLevelOfStat (item.Key) / 10f;
-			item.Value.SetValue (percent, calk_price(GetLevelOfStat (item.Key)));
+			item.Value.SetValue (percent, calc_price(GetLevelOfStat (item.Key)));
 		}
 
 		// The crit icon stays locked below player level 21.
@@ -63,7 +63,7 @@ public class UpgradeBox : MonoBehaviour {
 	/// Price of the next level is 100 + 50·lvl·(lvl+1). Level 0 costs 100, level 1 costs 200, level
 	/// 3 costs 700 and level 9 costs 4600.
 	/// </summary>
-	private int calk_price(int lvl) {
+	private int calc_price(int lvl) {
 
 		int startPrice = 100;
 		for (int i = 0; i <= lvl; i++) {
@@ -103,50 +103,50 @@ public class UpgradeBox : MonoBehaviour {
 
 		case StatType.health:
 			int lvl = GameManager.Instance.playerInfo.PHEALTH;
-			int health_price = calk_price(lvl);
+			int health_price = calc_price(lvl);
 			// The early return also skips the save below, so a refused purchase writes nothing.
 			if (GameManager.Instance.playerInfo.xpCurrency < health_price || lvl == 10) return;
 			GameManager.Instance.playerInfo.xpCurrency -= health_price;
 			GameManager.Instance.playerInfo.PHEALTH += 1;
 
 			float h_percentage = GetLevelOfStat (type) / 10f;
-			items [type].SetValue (h_percentage, calk_price(GetLevelOfStat(type)));
+			items [type].SetValue (h_percentage, calc_price(GetLevelOfStat(type)));
 			this.gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString ();
 
 			break;
 		case StatType.energy:
 			lvl = GameManager.Instance.playerInfo.PENERGY;
-			int energy_price = calk_price(lvl);
+			int energy_price = calc_price(lvl);
 			if (GameManager.Instance.playerInfo.xpCurrency < energy_price || lvl == 10) return;
 			GameManager.Instance.playerInfo.xpCurrency -= energy_price;
 			GameManager.Instance.playerInfo.PENERGY += 1;
 
 			float e_percentage = GetLevelOfStat (type) / 10f;
-			items [type].SetValue (e_percentage, calk_price(GetLevelOfStat(type)));
+			items [type].SetValue (e_percentage, calc_price(GetLevelOfStat(type)));
 			this.gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString ();
 
 			break;
 		case StatType.hunger:
 			lvl = GameManager.Instance.playerInfo.PFOOD;
-			int food_price = calk_price(lvl);
+			int food_price = calc_price(lvl);
 			if (GameManager.Instance.playerInfo.xpCurrency < food_price || lvl == 10) return;
 			GameManager.Instance.playerInfo.xpCurrency -= food_price;
 			GameManager.Instance.playerInfo.PFOOD += 1;
 
 			float f_percentage = GetLevelOfStat (type) / 10f;
-			items [type].SetValue (f_percentage, calk_price(GetLevelOfStat(type)));
+			items [type].SetValue (f_percentage, calc_price(GetLevelOfStat(type)));
 			this.gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString ();
 
 			break;
 		case StatType.water:
 			lvl = GameManager.Instance.playerInfo.PWATER;
-			int water_price = calk_price(lvl);
+			int water_price = calc_price(lvl);
 			if (GameManager.Instance.playerInfo.xpCurrency < water_price || lvl == 10) return;
 			GameManager.Instance.playerInfo.xpCurrency -= water_price;
 			GameManager.Instance.playerInfo.PWATER += 1;
 
 			float w_percentage = GetLevelOfStat (type) / 10f;
-			items [type].SetValue (w_percentage, calk_price(GetLevelOfStat(type)));
+			items [type].SetValue (w_percentage, calc_price(GetLevelOfStat(type)));
 			this.gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString ();
 
 			break;
